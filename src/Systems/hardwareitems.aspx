@@ -5,6 +5,7 @@
     <script language="javascript" type="text/javascript">
         var ddlProductType,txtName,btnSave,spncurrBU;
         var isedit=false,AllowEdit=false,AllowDelete=false;
+        var stype,ddlSelecedtedIndex;
         function OnLoadform()
         {
             ddlProductType=$("#ddlProductType");
@@ -19,6 +20,8 @@
         {
             AllowEdit=isBUHead || isUserVeryHead;
             AllowDelete=AllowEdit;
+            stype=ddlProductType.val();
+            ddlSelecedtedIndex=getObject("ddlProductType").selectedIndex;
             AjxMthd.GetItems(stype,AllowEdit,AllowDelete,OnItemsCalbck);
         } 
         var tblItems,tblBUHeads;
@@ -26,6 +29,7 @@
         function OnItemsCalbck(response)
         {
             $("#divItems").html(response.value);
+            tblItems=null;
             spncurrBU.html(document.getElementById("ddlProductType").options[ddlSelecedtedIndex].text);
         }
         function SaveClk()
@@ -70,6 +74,7 @@
                         return;
                     }
                 ClearFields();
+                Refresh();
                 }
             }
         }
@@ -135,6 +140,7 @@
                         return;
                     }
                     ClearFields();
+                    Refresh();
                 }
                 }
         }
@@ -161,7 +167,7 @@
                 Product Items
             </td>
             <td>
-                <select id="ddlProductType">
+                <select id="ddlProductType" onchange="Refresh();">
                     <option value="S">Software Items</option>
                     <option value="H">Hardware Items</option>
                 </select>

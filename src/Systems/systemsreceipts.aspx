@@ -33,39 +33,6 @@ function showresult(res, ctx)
   
 }
 
-function OnClickHeaderCheckBox(id,iVal,chk)
-{
-    var CheckBoxClass;
-    var ColumnIdx;   
-    var nTotalColumns,RowCount;
-    var ValueBoxId=id.toLowerCase().replace('table','text');
-    var objDataGrid;
-    var rows;
-    if(chk.checked)
-        CheckBoxClass=false;
-    else
-        CheckBoxClass=true;
-    objDataGrid=document.getElementById(id);
-    rows=objDataGrid.getElementsByTagName('tr');
-    var header = objDataGrid.rows[0].cells;
-    nTotalColumns = header.length;    
-    RowCount=objDataGrid.rows.length;
-    ColumnIdx = iVal;    
-    for(var i=1; i<RowCount;i++)
-    {               
-        if(!objDataGrid.rows[i].cells[ColumnIdx].children[0].disabled)
-        {
-            if(objDataGrid.rows[i].cells[ColumnIdx].children[0].type == 'checkbox')
-            objDataGrid.rows[i].cells[ColumnIdx].children[0].checked=true;
-            if(chk!="chk")
-            {
-                objDataGrid.rows[i].className=(CheckBoxClass?'alternatecolor':'gridrow2');
-            }                 
-        }
-        else
-            objDataGrid.rows[i].className='gridHeader';        
-    }
-}
 </script>
         
     <asp:DropDownList ID="ddlPO" runat="server"/>
