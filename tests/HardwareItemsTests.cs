@@ -7,16 +7,16 @@ public class HardwareItemsTests
         site.Open("hardwareitems.aspx");
         string name = Site.Unique("usb mouse");
         string id = site.Text("SaveUpdateItem", 0, name, "H");
-        Assert.Contains(">" + ProperCase(name) + "<", site.Text("GetItems", "H", true, true));
-        Assert.DoesNotContain(ProperCase(name), site.Text("GetItems", "S", true, true));
+        Assert.Contains(">" + Site.Proper(name) + "<", site.Text("GetItems", "H", true, true));
+        Assert.DoesNotContain(Site.Proper(name), site.Text("GetItems", "S", true, true));
 
         Assert.Equal(id, site.Text("SaveUpdateItem", int.Parse(id), name + " pro", "H"));
         string items = site.Text("GetItems", "H", true, true);
-        Assert.Contains(">" + ProperCase(name) + " Pro<", items);
-        Assert.DoesNotContain(">" + ProperCase(name) + "<", items);
+        Assert.Contains(">" + Site.Proper(name) + " Pro<", items);
+        Assert.DoesNotContain(">" + Site.Proper(name) + "<", items);
 
         Assert.Equal(id, site.Text("DeleteItem", int.Parse(id)));
-        Assert.DoesNotContain(ProperCase(name), site.Text("GetItems", "H", true, true));
+        Assert.DoesNotContain(Site.Proper(name), site.Text("GetItems", "H", true, true));
     }
 
     [Fact]
@@ -42,6 +42,4 @@ public class HardwareItemsTests
         Assert.DoesNotContain("display:block", items);
         Assert.Contains("class='editimage' onclick='OnItemEditClick(1)' style='display:none'", items);
     }
-
-    static string ProperCase(string name) => System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(name.ToLowerInvariant());
 }

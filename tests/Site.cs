@@ -46,6 +46,9 @@ public class Site
 
     /// <summary>A fresh name, so that tests don't meet each other's data.</summary>
     public static string Unique(string name) => name + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+
+    /// <summary>A name as the pages store it (General.ToProperCase).</summary>
+    public static string Proper(string name) => System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(name.ToLowerInvariant());
 }
 
 /// <summary>The site's database, for what this module leaves to the college's admin part

@@ -5,9 +5,9 @@
 <script type="text/javascript" language="javascript">
         var sno;
         var txtName, txtCNo, txtCName, txtEmail, txtAddress, ChkIsProducts, ChkIsService, ChkIsStore, ddlActive;
-        var AllowEdit = false, isHeadOffice;
+        var AllowEdit = false, AllowDelete = false, isedit = false, isHeadOffice;
         var module;
-        function IntlzSysSupprts() {
+        function SetSupplierControls() {
             txtName = $("#txtName");
             txtCNo = $("#txtCNo");
             txtCName = $("#txtCName");
@@ -17,11 +17,14 @@
             ChkIsService = $("#ChkIsService");
             ChkIsStore = $("#ChkIsStore");
             ddlActive = $("#ddlActive");
+            AllowEdit = isBUHead || isUserVeryHead;
+            AllowDelete = AllowEdit;
+            SetPageTitle('Suppliers');
             initialiseControls();
             FillSuppliers();
         }
         function FillSuppliers() {
-            AjxMthd.FillSuppliers(AllowEdit, OnFillSuppliers);
+            AjxMthd.GetSuppliers(AllowEdit, AllowDelete, OnFillSuppliers);
         }
         function OnFillSuppliers(response) {
             $("#divSystemsSucpports").html(response.value);
@@ -34,6 +37,7 @@
             $("#tblsubmit").css("display", "block");
             $("#btnCloseSupp").css("display", "block");
             $("#newSupplier").html('New Supplier');
+            isedit = false;
             txtName.focus();
         }
         function SubmitSuppliers() {
@@ -45,6 +49,7 @@
             var contactNos = txtCNo.val().trim();
             var email = txtEmail.val().trim();
             var address = txtAddress.val().trim();
+            var location = $("#txtLocation").val().trim(), website = $("#txtWebsite").val().trim();
             var isProducts = ChkIsProducts.prop("checked") == true ? true : false;
             if (name == '') {
                 ShowPageMessage('Please enter supplier name.');
@@ -90,9 +95,9 @@
 
             if (isProducts || isService == 'Y' || isStore == 'Y') {
                 if (!isedit)
-                    AjxMthd.InsertSuppliers(name, contactName, contactNos, email, address, isProducts, isService, isStore, onInsertSuppliers);
+                    AjxMthd.InsertUpdateSupplier(0, name, location, address, contactName, contactNos, email, website, onInsertSuppliers);
                 else
-                    AjxMthd.UpdateSuppliers(sno, name, contactName, contactNos, email, address, isActive, isProducts, isService, isStore, onUpdateSuppliers);
+                    AjxMthd.InsertUpdateSupplier(sno, name, location, address, contactName, contactNos, email, website, onUpdateSuppliers);
             }
             else {
                 ShowPageMessage("Please select at least one option in the category");
@@ -221,6 +226,23 @@
             ChkIsService.prop("checked", isService == 'Y')
             ChkIsStore.prop("checked", isStore == 'Y');
         }
+        // Row i of the grid: Id, name, location, contact person, phone, address, e-mail, website.
+        function SupplierCells(i) {
+            return $.map(document.getElementById("tblSuppliers").rows[i].cells, function (c) { return $(c).text(); });
+        }
+        function OnSupplierEditClick(i) {
+            var c = SupplierCells(i);
+            onSupplierEdit(c[0], c[1], c[3], c[4], c[6], c[5], 'Y', 'N', 'N', 'Y');
+            sno = c[0];
+            $("#txtLocation").val(c[2]);
+            $("#txtWebsite").val(c[7]);
+            // The grid doesn't carry the categories; a Systems supplier supplies products.
+            ChkIsProducts.prop("checked", true);
+        }
+        function OnSupplierDeleteClick(i) {
+            var c = SupplierCells(i);
+            onSupplierDelete(c[0], c[1]);
+        }
         function CloseClk() {
             initialiseControls();
             $("#divAddSuplier").css("display", "none");
@@ -235,6 +257,28 @@
         <tr>
             <td align="left" class="subMainHead">
                 Suppliers
+            </td>
+        </tr>
+        <tr>
+            <td>
+                <table id="tblAddNewSupplier"><tr><td><input type="button" value="New Supplier" class="buttonStyle" onclick="EnableSuppliersForm()" /></td></tr></table>
+                <div id="divAddSuplier" style="display: none">
+                    <span id="newSupplier" class="subMainHead"></span>
+                    <table>
+                        <tr><td>Supplier Name</td><td><input type="text" id="txtName" maxlength="100" /></td></tr>
+                        <tr><td>Location</td><td><input type="text" id="txtLocation" maxlength="100" /></td></tr>
+                        <tr><td>Contact Person</td><td><input type="text" id="txtCName" maxlength="100" /></td></tr>
+                        <tr><td>Contact Number</td><td><input type="text" id="txtCNo" maxlength="50" /></td></tr>
+                        <tr><td>E-mail</td><td><input type="text" id="txtEmail" maxlength="100" /></td></tr>
+                        <tr><td>Address</td><td><textarea id="txtAddress" rows="2" cols="30"></textarea></td></tr>
+                        <tr><td>Website</td><td><input type="text" id="txtWebsite" maxlength="100" /></td></tr>
+                        <tr><td>Category</td><td><input type="checkbox" id="ChkIsProducts" />Products
+                            <input type="checkbox" id="ChkIsService" />Service <input type="checkbox" id="ChkIsStore" />Store</td></tr>
+                    </table>
+                    <div id="dvhidden" style="display: none">Active <select id="ddlActive"><option value="Y">Yes</option><option value="N">No</option></select></div>
+                    <table id="tblsubmit" style="display: none"><tr><td><input type="button" id="btnSubmit1" value="Submit" class="buttonStyle" onclick="SubmitSuppliers()" /></td>
+                        <td><input type="button" id="btnCloseSupp" value="Close" class="buttonStyle" style="display: none" onclick="CloseClk()" /></td></tr></table>
+                </div>
             </td>
         </tr>
         <tr>
