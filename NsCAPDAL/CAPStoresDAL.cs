@@ -84,5 +84,52 @@ namespace NsCAPDAL
             }
         }
         #endregion
+
+        #region Indents and issue
+        /// <summary>Stores an indent (id 0: a new one; else its lines are replaced) with its lines
+        /// (HardwareID, Brand, Quantity, UseBy: an employee or 0 for Student, IndentRemarks); returns its id.</summary>
+        public string InsertUpdateIndent(int IndentId, char Module, int DepartmentId, string IndentDate, DataTable Items)
+        {
+            return Db.InTransaction(con =>
+            {
+                if (IndentId == 0)
+                    IndentId = (int)Db.Command(con, "insert into indents(module, departmentid, indentdate) values(@p0, @p1, @p2) returning indentid", new object[] { Module, DepartmentId, Date(IndentDate) }).ExecuteScalar();
+                else
+                {
+                    Db.Command(con, "update indents set indentdate=@p0 where indentid=@p1", new object[] { Date(IndentDate), IndentId }).ExecuteNonQuery();
+                    Db.Command(con, "delete from indentitems where indentid=@p0", new object[] { IndentId }).ExecuteNonQuery();
+                }
+                foreach (DataRow dr in Items.Rows)
+                    Db.Command(con, "insert into indentitems(indentid, hardwareid, brand, quantity, useby, indentremarks) values(@p0, @p1, @p2, @p3, @p4, @p5)",
+                        new object[] { IndentId, Convert.ToInt32(dr["HardwareID"]), dr["Brand"], Convert.ToInt32(dr["Quantity"]), Convert.ToInt32(dr["UseBy"]), dr["IndentRemarks"] }).ExecuteNonQuery();
+                return IndentId.ToString();
+            });
+        }
+
+        /// <summary>IndentId of a department's indents that still have quantity to issue.</summary>
+        public DataTable GetIndentsForIssue(int DepartmentId, char Module)
+        {
+            return Db.Table("select indentid from indents i where departmentid=@p0 and module=@p1 and exists(select 1 from indentitems t where t.indentid=i.indentid and t.quantityissued<t.quantity) order by indentid", DepartmentId, Module);
+        }
+
+        public DataTable GetIndentItems(int IndentId)
+        {
+            return Db.Table("select t.hardwareid, h.name, t.brand, t.quantity, t.quantityissued from indentitems t join hardwareitems h on h.hardwareid=t.hardwareid where t.indentid=@p0 order by h.name", IndentId);
+        }
+
+        /// <summary>Adds the issued quantities and remarks ('|'-joined, by hardware id) to an indent's lines.</summary>
+        public string IssuesToDepartment(int IndentId, char Module, string HardwareIds, string Quantities, string Remarks)
+        {
+            string[] ids = HardwareIds.Split('|'), qtys = Quantities.Split('|'), remarks = Remarks.Split('|');
+            return Db.InTransaction(con =>
+            {
+                for (int i = 0; i < ids.Length; i++)
+                    if (ids[i] != "")
+                        Db.Command(con, "update indentitems set quantityissued=quantityissued+@p0, issueremarks=@p1 where indentid=@p2 and hardwareid=@p3",
+                            new object[] { int.Parse(qtys[i]), remarks[i], IndentId, int.Parse(ids[i]) }).ExecuteNonQuery();
+                return "Success";
+            });
+        }
+        #endregion
     }
 }

@@ -18,7 +18,7 @@ namespace NsCAPDAL
             return con;
         }
 
-        internal static NpgsqlCommand Command(NpgsqlConnection con, string sql, object[] args)
+        internal static NpgsqlCommand Command(NpgsqlConnection con, string sql, params object[] args)
         {
             NpgsqlCommand cmd = new NpgsqlCommand(sql, con);
             for (int i = 0; i < args.Length; i++)

@@ -65,6 +65,9 @@ public static class Db
         return cmd.ExecuteScalar();
     }
 
+    public static int Item(string type = "H") =>
+        (int)Scalar("insert into hardwareitems(name, producttype) values(@p0, @p1) returning hardwareid", Site.Unique("Item"), type);
+
     public static int Department(params string[] staff)
     {
         int id = (int)Scalar("insert into departments(departmentname) values(@p0) returning departmentid", Site.Unique("Dept"));
