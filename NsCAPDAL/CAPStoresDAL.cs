@@ -131,5 +131,69 @@ namespace NsCAPDAL
             });
         }
         #endregion
+
+        #region Purchase orders and receipts
+        /// <summary>An empty PoNumber lists a department's orders of a product type from a supplier
+        /// (PoId, PoNumber, PoDate); else that order's lines (poid, podate, ProductType, HardwareId,
+        /// Name, Brand, Specifications, Quantity, UnitRate).</summary>
+        public DataTable getPurchaseOrderListOrDetails(int DepartmentId, string ProductType, int SupplierId, string PoNumber)
+        {
+            if (PoNumber == "")
+                return Db.Table("select poid, ponumber, to_char(podate, 'DD/MM/YYYY') as podate from purchaseorders where departmentid=@p0 and producttype=@p1 and supplierid=@p2 order by poid", DepartmentId, ProductType, SupplierId);
+            return Db.Table("select p.poid, to_char(p.podate, 'DD/MM/YYYY') as podate, h.producttype, l.hardwareid, h.name, l.brand, l.specifications, l.quantity, l.unitrate"
+                + " from purchaseorders p join poitems l on l.poid=p.poid join hardwareitems h on h.hardwareid=l.hardwareid"
+                + " where p.departmentid=@p0 and p.producttype=@p1 and p.supplierid=@p2 and p.ponumber=@p3 order by h.name", DepartmentId, ProductType, SupplierId, PoNumber);
+        }
+
+        /// <summary>Stores an order (id 0: a new one; else it is updated and its lines replaced) with
+        /// its lines (HardwareID, Brand, Specifications, Quantity, UnitRate); returns Success.</summary>
+        public string InsertSystemsPO(int PoId, string PoNumber, int DepartmentId, char ProductType, int SupplierId, string PoDate, DataTable Items)
+        {
+            if (Convert.ToInt64(Db.Scalar("select count(*) from purchaseorders where ponumber=@p0 and poid<>@p1", PoNumber, PoId)) > 0)
+                return "PO number already exists";
+            return Db.InTransaction(con =>
+            {
+                if (PoId == 0)
+                    PoId = (int)Db.Command(con, "insert into purchaseorders(ponumber, podate, departmentid, producttype, supplierid) values(@p0, @p1, @p2, @p3, @p4) returning poid",
+                        PoNumber, Date(PoDate), DepartmentId, ProductType, SupplierId).ExecuteScalar();
+                else
+                {
+                    Db.Command(con, "update purchaseorders set ponumber=@p0, podate=@p1, supplierid=@p2 where poid=@p3", PoNumber, Date(PoDate), SupplierId, PoId).ExecuteNonQuery();
+                    Db.Command(con, "delete from poitems where poid=@p0", PoId).ExecuteNonQuery();
+                }
+                foreach (DataRow dr in Items.Rows)
+                    Db.Command(con, "insert into poitems(poid, hardwareid, brand, specifications, quantity, unitrate) values(@p0, @p1, @p2, @p3, @p4, @p5)",
+                        PoId, dr["HardwareID"], dr["Brand"], dr["Specifications"], Convert.ToDecimal(dr["Quantity"]), Convert.ToDecimal(dr["UnitRate"])).ExecuteNonQuery();
+                return "Success";
+            });
+        }
+
+        /// <summary>POId, PONumber of every order.</summary>
+        public DataTable GetSystemsPOList()
+        {
+            return Db.Table("select poid, ponumber from purchaseorders order by poid");
+        }
+
+        /// <summary>An order's lines with what has been received so far (RecQty).</summary>
+        public DataTable GetPODetailsForReceipts(int PoId)
+        {
+            return Db.Table("select p.podate, l.hardwareid, h.name, l.brand, l.specifications, l.quantity as orderqty,"
+                + " (select coalesce(sum(r.quantity), 0) from receiptitems r join receipts b on b.receiptid=r.receiptid where b.poid=p.poid and r.hardwareid=l.hardwareid) as recqty"
+                + " from purchaseorders p join poitems l on l.poid=p.poid join hardwareitems h on h.hardwareid=l.hardwareid where p.poid=@p0 order by h.name", PoId);
+        }
+
+        /// <summary>Stores a bill against an order with the quantities received (ItemId, RecQty); returns Success.</summary>
+        public string InsertSystemsReceipt(int PoId, string BillNo, string BillDate, double Amount, DataTable Items, string OtherCharges)
+        {
+            return Db.InTransaction(con =>
+            {
+                int id = (int)Db.Command(con, "insert into receipts(poid, billno, billdate, amount, othercharges) values(@p0, @p1, @p2, @p3, @p4) returning receiptid",
+                    PoId, BillNo, Date(BillDate), Amount, OtherCharges).ExecuteScalar();
+                foreach (DataRow dr in Items.Rows)
+                    Db.Command(con, "insert into receiptitems(receiptid, hardwareid, quantity) values(@p0, @p1, @p2)", id, dr["ItemId"], decimal.Parse(dr["RecQty"].ToString())).ExecuteNonQuery();
+                return "Success";
+            });
+        }
+        #endregion
     }
 }

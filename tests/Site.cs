@@ -68,6 +68,9 @@ public static class Db
     public static int Item(string type = "H") =>
         (int)Scalar("insert into hardwareitems(name, producttype) values(@p0, @p1) returning hardwareid", Site.Unique("Item"), type);
 
+    public static int Supplier() =>
+        (int)Scalar("insert into suppliers(suppliername, module) values(@p0, 'C') returning supplierid", Site.Unique("Supplier"));
+
     public static int Department(params string[] staff)
     {
         int id = (int)Scalar("insert into departments(departmentname) values(@p0) returning departmentid", Site.Unique("Dept"));

@@ -132,7 +132,7 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                 {
                     strHtml.Append("<table id='tblHItems' width='100%'>");
                     strHtml.Append("<tr class='gvHeaderStyle'>");
-                    strHtml.Append("<td style='display=none'>Id</td>");
+                    strHtml.Append("<td style='display:none'>Id</td>");
                     strHtml.Append("<td style='width:25%'>Item Name</td>");
                     strHtml.Append("<td style='width:20%'>Brand</td>");
                     strHtml.Append("<td style='width:20%'>Specifications</td>");
@@ -164,7 +164,7 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                 int rowCount = 1;
                 strHtml.Append("<table id='tblHItems' width='100%'>");
                 strHtml.Append("<tr class='gvHeaderStyle'>");
-                strHtml.Append("<td style='display=none'>Id</td>");
+                strHtml.Append("<td style='display:none'>Id</td>");
                 strHtml.Append("<td style='width:25%'>Item Name</td>");
                 strHtml.Append("<td style='width:20%'>Brand</td>");
                 strHtml.Append("<td style='width:20%'>Specifications</td>");

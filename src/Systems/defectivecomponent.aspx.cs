@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Ajax;
 using System.Text;
 using NsCAPDAL;
-using NsCAPBAL;
 public partial class Systems_defectivecomponent : System.Web.UI.Page
 {
     CAPStoresDAL objStores;
