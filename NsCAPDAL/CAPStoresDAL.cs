@@ -195,5 +195,38 @@ namespace NsCAPDAL
             });
         }
         #endregion
+
+        #region Installed components
+        /// <summary>IndentId of a department's indents with issued items not yet installed.</summary>
+        public DataTable GetIndentsForInstallation(int DepartmentId)
+        {
+            return Db.Table("select indentid from indents i where departmentid=@p0 and exists(select 1 from indentitems t where t.indentid=i.indentid and t.quantityissued>" + InstalledQty + ") order by indentid", DepartmentId);
+        }
+
+        /// <summary>An indent's lines with the quantities issued and installed; User is the staff member or Student.</summary>
+        public DataTable GetItemsForInstallation(int IndentId)
+        {
+            return Db.Table("select t.hardwareid, h.name, t.brand, coalesce(e.shortname, 'Student') as \"User\", t.quantityissued as issueqty, " + InstalledQty + " as installedqty"
+                + " from indentitems t join hardwareitems h on h.hardwareid=t.hardwareid left join employees e on e.employeeid=t.useby where t.indentid=@p0 order by h.name", IndentId);
+        }
+
+        /// <summary>Stores one installed component a row (HardwareId, Brand, WarrantyExpiresOn, ItemCode:
+        /// its serial number, InstallationDate, ServiceProvider, ServiceContactNumber); returns Success,
+        /// or a message when a serial number is installed already.</summary>
+        public string InsertInstallingComponents(int IndentId, DataTable Components)
+        {
+            foreach (DataRow dr in Components.Rows)
+                if (Convert.ToInt64(Db.Scalar("select count(*) from components where itemcode=@p0", dr["ItemCode"])) > 0)
+                    return "Serial number " + dr["ItemCode"] + " is installed already";
+            return Db.InTransaction(con =>
+            {
+                foreach (DataRow dr in Components.Rows)
+                    Db.Command(con, "insert into components(indentid, hardwareid, itemcode, brand, installationdate, warrantyexpireson, serviceprovider, servicecontactnumber) values(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
+                        IndentId, dr["HardwareId"], dr["ItemCode"], dr["Brand"], Date(dr["InstallationDate"].ToString()), Date(dr["WarrantyExpiresOn"].ToString()),
+                        dr["ServiceProvider"], dr["ServiceContactNumber"]).ExecuteNonQuery();
+                return "Success";
+            });
+        }
+        #endregion
     }
 }
