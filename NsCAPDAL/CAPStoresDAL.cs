@@ -227,6 +227,113 @@ namespace NsCAPDAL
                 return "Success";
             });
         }
+        /// <summary>Components in warranty ('I': up to today or later) or out of it ('O'): table 0
+        /// HardwareId, Name of their items; table 1 HardwareId, ItemCode, ServiceProvider,
+        /// ServiceContactNumber, Warranty.</summary>
+        public DataSet GetWarrantyItems(char InOut)
+        {
+            string which = InOut == 'I' ? "c.warrantyexpireson>=current_date" : "not coalesce(c.warrantyexpireson>=current_date, false)";
+            DataSet ds = new DataSet();
+            ds.Tables.Add(Db.Table("select distinct h.hardwareid, h.name from components c join hardwareitems h on h.hardwareid=c.hardwareid where " + which + " order by h.name"));
+            ds.Tables.Add(Db.Table("select c.hardwareid, c.itemcode, c.serviceprovider, c.servicecontactnumber, to_char(c.warrantyexpireson, 'DD-MM-YYYY') as warranty from components c where " + which + " order by c.itemcode"));
+            return ds;
+        }
+
+        /// <summary>Every installed component: Name, ItemCode, Brand, InstallationDate, Warranty.</summary>
+        public DataTable GetSystemItems()
+        {
+            return Db.Table("select h.name, c.itemcode, c.brand, to_char(c.installationdate, 'DD-MM-YYYY') as installationdate, to_char(c.warrantyexpireson, 'DD-MM-YYYY') as warranty"
+                + " from components c join hardwareitems h on h.hardwareid=c.hardwareid order by h.name, c.itemcode");
+        }
+
+        /// <summary>Gives the components whose serial numbers (SerialNo) are listed a maintenance
+        /// contract: provider, contact and warranty end; returns Success.</summary>
+        public string UpdateAMCDetails(string ServiceProvider, string ContactNumber, string WarrantyDate, DataTable SerialNos)
+        {
+            return Db.InTransaction(con =>
+            {
+                foreach (DataRow dr in SerialNos.Rows)
+                    Db.Command(con, "update components set serviceprovider=@p0, servicecontactnumber=@p1, warrantyexpireson=@p2 where itemcode=@p3",
+                        ServiceProvider, ContactNumber, Date(WarrantyDate), dr["SerialNo"]).ExecuteNonQuery();
+                return "Success";
+            });
+        }
+
+        /// <summary>Name, Brand, Warranty, ServiceProvider, ServiceContactNumber of an installed component.</summary>
+        public DataTable GetComponentDetails(string SerialNo)
+        {
+            return Db.Table("select h.name, c.brand, to_char(c.warrantyexpireson, 'DD-MM-YYYY') as warranty, c.serviceprovider, c.servicecontactnumber"
+                + " from components c join hardwareitems h on h.hardwareid=c.hardwareid where c.itemcode=@p0", SerialNo);
+        }
+
+        /// <summary>Whether a component is under warranty today.</summary>
+        public bool CheckWarranty(string SerialNo)
+        {
+            return Convert.ToInt64(Db.Scalar("select count(*) from components where itemcode=@p0 and warrantyexpireson>=current_date", SerialNo)) > 0;
+        }
+        #endregion
+
+        #region Defects and repairs
+        /// <summary>SerialNo (the defect's id), ComponentSerialNo, Name, ProblemDescription, DefunctSince.</summary>
+        public DataTable GetDefectiveComponents()
+        {
+            return Db.Table("select d.serialno, c.itemcode as componentserialno, h.name, d.problemdescription, to_char(d.defunctsince, 'YYYY-MM-DD') as defunctsince"
+                + " from defectivecomponents d join components c on c.componentid=d.componentid join hardwareitems h on h.hardwareid=c.hardwareid order by d.serialno");
+        }
+
+        /// <summary>Reports (id 0) or edits a defect of an installed component; an edit without a
+        /// date keeps the one it had. Returns Success, or a message for an unknown serial number.</summary>
+        public string InsertUpdateDefectiveComponent(int SerialId, string ComponentSerialNo, string Description, string DefunctDate)
+        {
+            object component = Db.Scalar("select componentid from components where itemcode=@p0", ComponentSerialNo);
+            if (component == null)
+                return "No component is installed with serial number " + ComponentSerialNo;
+            if (SerialId == 0)
+                Db.Exec("insert into defectivecomponents(componentid, problemdescription, defunctsince) values(@p0, @p1, @p2)", component, Description, Date(DefunctDate));
+            else
+                Db.Exec("update defectivecomponents set componentid=@p0, problemdescription=@p1, defunctsince=coalesce(@p2, defunctsince) where serialno=@p3", component, Description, Date(DefunctDate), SerialId);
+            return "Success";
+        }
+
+        public string DeleteDefectiveComponent(int SerialId)
+        {
+            try
+            {
+                Db.Exec("delete from defectivecomponents where serialno=@p0", SerialId);
+                return "Success";
+            }
+            catch (PostgresException ex) when (ex.SqlState == "23503")
+            {
+                return "The defect has a repair recorded and cannot be deleted";
+            }
+        }
+
+        public DataTable GetComponentProblemAndAction(int SerialId)
+        {
+            return Db.Table("select problemdescription, actiontaken from defectivecomponents where serialno=@p0", SerialId);
+        }
+
+        /// <summary>Records a defect's repair outcome: N (not repaired), Y (repaired, no bill) or B (repaired, bill).</summary>
+        public string UpdateDefectiveComponentStatus(int SerialId, char Status, string ActionTaken)
+        {
+            Db.Exec("update defectivecomponents set status=@p0, actiontaken=@p1 where serialno=@p2", Status, ActionTaken, SerialId);
+            return "Success";
+        }
+
+        /// <summary>Stores a repair with its bill and gives the component its new provider, contact and warranty end.</summary>
+        public string InsertRepairedComponentDetails(int SerialId, string ComponentSerialNo, string ServiceProvider, string BillNo, string BillDate,
+                                                     int Amount, string ContactNumber, string Warranty)
+        {
+            return Db.InTransaction(con =>
+            {
+                Db.Command(con, "insert into repairs(serialno, serviceprovider, billno, billdate, amount, contactnumber, warrantyupto) values(@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+                    SerialId, ServiceProvider, BillNo, Date(BillDate), Amount, ContactNumber, Date(Warranty)).ExecuteNonQuery();
+                Db.Command(con, "update defectivecomponents set status='B' where serialno=@p0", SerialId).ExecuteNonQuery();
+                Db.Command(con, "update components set serviceprovider=@p0, servicecontactnumber=@p1, warrantyexpireson=coalesce(@p2, warrantyexpireson) where itemcode=@p3",
+                    ServiceProvider, ContactNumber, Date(Warranty), ComponentSerialNo).ExecuteNonQuery();
+                return "Success";
+            });
+        }
         #endregion
     }
 }

@@ -10,6 +10,13 @@ using NsCAPDAL;
 using System.Text;
 public partial class Systems_warrantyitems : System.Web.UI.Page
 {
+    #region Object/variable declarations
+    /// <summary>
+    /// Code-behind for the page listing items under warranty (?type=I), out of it (?type=O), and
+    /// without a type the installed Systems Items.
+    /// </summary>
+    CAPStoresDAL objStores;
+    #endregion
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -55,6 +62,45 @@ public partial class Systems_warrantyitems : System.Web.UI.Page
                 }
                 divItems.InnerHtml = strItms.ToString();
             }
+            else
+            {
+                // Ajax registration also happens only on first load.
+                Ajax.Utility.RegisterTypeForAjax(typeof(Systems_warrantyitems));
+                objStores = new CAPStoresDAL();
+                DataTable dt = new DataTable();
+                dt = objStores.GetSystemItems();
+                LoadItems(dt);
+                lblHead.Text = "Systems Items";
+            }
         }
+    }
+
+    /// <summary>Lists the installed components (Name, ItemCode, Brand, InstallationDate, Warranty)
+    /// under their items.</summary>
+    void LoadItems(DataTable dtItems)
+    {
+        StringBuilder strItms = new StringBuilder();
+        if (dtItems.Rows.Count > 0)
+        {
+            strItms.Append("<table width='100%' cellspacing='1' cellpadding='1'>");
+            strItms.Append("<tr class='gvHeaderStyle'><td>Serial Number</td><td>Brand</td><td>Installed On</td><td>Warranty Expires On</td></tr>");
+            string name = null;
+            foreach (DataRow dr in dtItems.Rows)
+            {
+                if (dr["Name"].ToString() != name)
+                {
+                    name = dr["Name"].ToString();
+                    strItms.Append("<tr><td class='subMainHead'>" + HttpUtility.HtmlEncode(name) + "</td></tr>");
+                }
+                strItms.Append("<tr><td>" + HttpUtility.HtmlEncode(dr["ItemCode"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["Brand"].ToString()) + "</td>");
+                strItms.Append("<td>" + HttpUtility.HtmlEncode(dr["InstallationDate"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["Warranty"].ToString()) + "</td></tr>");
+            }
+            strItms.Append("</table>");
+        }
+        else
+        {
+            strItms.Append("<span class='subMainHead'>No items found</span>");
+        }
+        divItems.InnerHtml = strItms.ToString();
     }
 }
