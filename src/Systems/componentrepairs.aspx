@@ -5,7 +5,66 @@ var ddlCompnt;
 function intlzCntrls()
 {
     ddlCompnt=$("#<%=ddlComponents.ClientID %>");
+    SetPageTitle('Component Repairs');
+    chkRepaired();
       }
+// Shows the chosen defect's problem and the action taken ("problem~action" from getDefectDets).
+function getDefecDesc(id)
+{
+    $("#spnDesc, #spnActn").text("");
+    if (id != "0")
+        AjxMthd.getDefectDets(id, function (response) {
+            var at = response.value.indexOf("~");
+            $("#spnDesc").text(at < 0 ? response.value : response.value.substring(0, at));
+            $("#spnActn").text(at < 0 ? "" : response.value.substring(at + 1));
+        });
+}
+// The outcome picked in rbtnRepaired: a repair with a bill (B) is recorded with ReSubmitClk.
+function chkRepaired(value)
+{
+    var bill = $("#<%=rbtnRepaired.ClientID %> input:checked").val() == "B";
+    $("#btnSubmit").toggle(!bill);
+    $("#btnRsubmit").toggle(bill);
+}
+function isNum(box)
+{
+    if (box.value.trim() != "" && !/^[0-9]+$/.test(box.value.trim()))
+    {
+        ShowPageMessage("Enter the amount in rupees, in figures");
+        box.value = "";
+    }
+}
+function OnRepairSaved(response)
+{
+    ShowPageMessage(response.error == null && response.value == "Success" ? "Repair details saved." : response.error == null ? response.value : response.error.Message);
+}
+// Records the outcome N (not repaired) or Y (repaired, no bill) with the action taken.
+function SubmitClk()
+{
+    var status = $("#<%=rbtnRepaired.ClientID %> input:checked").val();
+    if (ddlCompnt.val() == "0" || !status) { ShowPageMessage("Select the component and whether it was repaired"); return; }
+    AjxMthd.updateDefective(ddlCompnt.val(), status, $("#txtAction").val().trim(), OnRepairSaved);
+}
+// Records a repair with its bill and the component's new warranty; the repair date is needed when
+// the component is no longer under warranty.
+function ReSubmitClk()
+{
+    var serial = ddlCompnt.find("option:selected").text();
+    if (ddlCompnt.val() == "0" || $("#txtprovider").val().trim() == "" || $("#txtBNo").val().trim() == "" || $("#txtBdate").val() == "" || $("#txtAmt").val() == "" || $("#txtwarrnty").val() == "")
+    {
+        ShowPageMessage("Enter the service provider, bill number, bill date, amount and warranty date");
+        return;
+    }
+    AjxMthd.checkStatus(serial, function (response) {
+        if (response.value === false && $("#txtrepairedon").val() == "")
+        {
+            ShowPageMessage("The component is not under warranty: enter the date it was repaired on");
+            return;
+        }
+        AjxMthd.reWarranty(ddlCompnt.val(), serial, $("#txtprovider").val().trim(), $("#txtBNo").val().trim(), $("#txtBdate").val(),
+            $("#txtAmt").val(), $("#txtphno").val().trim(), $("#txtwarrnty").val(), OnRepairSaved);
+    });
+}
     </script>
 
     <link rel="Stylesheet" type="text/css" href="../Styles/datepicker.css" />
@@ -42,7 +101,8 @@ function intlzCntrls()
                     <span class="bodyText">Action Taken</span>&nbsp;
                 </td>
                 <td  class="bodyText">    
-                    <span id="spnActn" class="bodyText"></span>
+                    <span id="spnActn" class="bodyText"></span><br />
+                    <textarea id="txtAction" rows="2" cols="30" class="bodyText"></textarea>
                 </td>
             </tr>   
             <tr>

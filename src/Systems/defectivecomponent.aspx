@@ -20,6 +20,8 @@
             btnRsubmit=$("#btnRsubmit");
             txtdefunctdt=$("#txtdefunctdt");
             btnGo.attr("disabled", true);
+            AllowEdit = isBUHead || isUserVeryHead;
+            AllowDelete = AllowEdit;
             SetPageTitle('Report Defective Component');
             fillGrid(0);
         }
@@ -39,6 +41,8 @@
                 else
                     txtdefunctdt.attr("disabled", false);
             ddlItems.val(Name);
+            if (!ddlItems.val())
+                ddlItems.append($("<option>").val(Name).text(Name)).val(Name);
             ddlItems.attr("disabled", true);
             txtsrlno.val(srlno);
             txtdesc.val(Problem);
@@ -136,7 +140,7 @@
                         <span class="subMainHead">Select Item :</span>&nbsp;&nbsp;
                     </td>
                     <td>
-                        <select id="ddlItems" style="width: 85%">
+                        <select id="ddlItems" style="width: 85%" onchange="$('#btnGo').prop('disabled', this.value == 'ALL')">
                             <option value="ALL">SELECT</option>
                             <option value='MainBoard'>Main Board</option>
                             <option value='HardDisk'>HardDisk</option>
