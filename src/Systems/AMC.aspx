@@ -21,7 +21,8 @@
             if (serials == "") { ShowPageMessage("Select the serial numbers"); return; }
             if (provider == "" || date == "") { ShowPageMessage("Enter the service provider and the warranty date"); return; }
             AjxMthd.SaveAMCDetails(provider, $("#txtSPNo" + id).val().trim(), date, serials, function (response) {
-                ShowPageMessage(response.error == null && response.value == "Success" ? "AMC details saved." : response.error == null ? response.value : response.error.Message);
+                if (AjaxSucceeded(response))
+                    ShowPageMessage("AMC details saved.");
             });
         }
     </script>

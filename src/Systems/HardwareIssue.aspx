@@ -46,13 +46,11 @@
             if (ids == "") msg = "Select the items to issue";
             if (msg != "") { ShowPageMessage(msg); return; }
             AjxMthd.ItemsIssue($("#ddlIndents").val(), ids, qtys, remarks, function (response) {
-                if (response.error == null && response.value == "Success")
+                if (AjaxSucceeded(response))
                 {
                     ShowPageMessage("Items issued.");
                     ShowIndents();
                 }
-                else
-                    ShowPageMessage(response.error == null ? response.value : response.error.Message);
             });
         }
         function OnNewIssueClick(show)

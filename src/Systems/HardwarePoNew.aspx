@@ -81,13 +81,11 @@
             if (poNo == "") { ShowPageMessage("Enter the PO number"); return; }
             if (Ids.length == 0) { ShowPageMessage("Add the items of the order"); return; }
             AjxMthd.SaveSystemsPO(poId, poNo, ddlSupplier.value, txtDate.value, Ids, Specs, Brands, Qtys, Rates, $("#ddlProductType").val(), function (response) {
-                if (response.error == null && response.value == "Success")
+                if (AjaxSucceeded(response))
                 {
                     ShowPageMessage(poId == 0 ? "Purchase order saved." : "Purchase order updated.");
                     PORefresh();
                 }
-                else
-                    ShowPageMessage(response.error == null ? response.value : response.error.Message);
             });
         }
         function selectContent(box) { box.select(); }

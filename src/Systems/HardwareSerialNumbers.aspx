@@ -53,13 +53,11 @@
             if (ids == "") msg = "Select the items to install";
             if (msg != "") { ShowPageMessage(msg); return; }
             AjxMthd.GenerateItemCodes(getObject("ddlIndents").value, ids, contacts, dates, warranties, serials, brands, providers, function (response) {
-                if (response.error == null && response.value == "Success")
+                if (AjaxSucceeded(response))
                 {
                     ShowPageMessage("Items installed.");
                     FillIndents(getObject('<%= ddlDepartment.ClientID %>'));
                 }
-                else
-                    ShowPageMessage(response.error == null ? response.value : response.error.Message);
             });
         }
         function InstallCancelClick()

@@ -36,7 +36,8 @@ function isNum(box)
 }
 function OnRepairSaved(response)
 {
-    ShowPageMessage(response.error == null && response.value == "Success" ? "Repair details saved." : response.error == null ? response.value : response.error.Message);
+    if (AjaxSucceeded(response))
+        ShowPageMessage("Repair details saved.");
 }
 // Records the outcome N (not repaired) or Y (repaired, no bill) with the action taken.
 function SubmitClk()

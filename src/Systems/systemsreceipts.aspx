@@ -67,14 +67,12 @@ function SaveReceipt()
     savButt.prop("disabled", true);
     AjxMthd.savReceipt(ctlPo.value, txtBill.val().trim(), txtDt.val(), parseFloat(txtamt.val()), ids, names, brands, specs, orderQtys, qtys, $("#txtMisc").val().trim(), function (response) {
         savButt.prop("disabled", false);
-        if (response.error == null && response.value == "Success")
+        if (AjaxSucceeded(response))
         {
             ShowPageMessage("Receipt saved.");
             initialiseControls();
             getPoDets(ctlPo.value);
         }
-        else
-            ShowPageMessage(response.error == null ? response.value : response.error.Message);
     });
 }
 </script>
