@@ -26,7 +26,7 @@ build() {
     (cd "$ROOT" && npm install --silent --no-audit --no-fund)
     mkdir -p "$ROOT/src/Scripts"
     cp "$ROOT/node_modules/jquery/dist/jquery.min.js" "$ROOT/stubs/datepicker.js" "$ROOT/src/Scripts/"
-    cp -r "$ROOT/stubs/Images" "$ROOT/stubs/DateTime" "$ROOT/src/"
+    cp -r "$ROOT/stubs/Images" "$ROOT/stubs/DateTime" "$ROOT/stubs/Styles" "$ROOT/src/"
     dotnet build -nologo -v q "$ROOT/NsCAPDAL/NsCAPDAL.csproj"
     dotnet build -nologo -v q "$ROOT/stubs/Stubs.csproj"
 }

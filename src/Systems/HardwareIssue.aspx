@@ -35,7 +35,7 @@
         function OnIssueClick()
         {
             var ids = "", qtys = "", remarks = "", msg = "";
-            $("#tblItems tr").has("td input:checkbox:checked").not(":first").each(function () {
+            $("#tblItems tr").not(":first").has("td input:checkbox:checked").each(function () {
                 var c = $(this).children(), qty = c.eq(6).find("input").val().trim();
                 if (!/^[1-9][0-9]*$/.test(qty) || parseInt(qty) > parseInt(c.eq(4).text()) - parseInt(c.eq(5).text()))
                     msg = "Enter a quantity up to the pending quantity of " + c.eq(2).text();

@@ -44,6 +44,7 @@
             if (!ddlItems.val())
                 ddlItems.append($("<option>").val(Name).text(Name)).val(Name);
             ddlItems.attr("disabled", true);
+            btnGo.attr("disabled", false);
             txtsrlno.val(srlno);
             txtdesc.val(Problem);
             txtStatus.val(Defunctsince);

@@ -85,10 +85,6 @@
             if(tblItems==null)
             tblItems = document.getElementById("tblItems");
             var rows = tblItems.getElementsByTagName("TR");
-            if(rows.length>(20))
-            {
-            index=index+1;
-            }
             cell = rows[index].getElementsByTagName("TD")[0];ItemId= cell.innerHTML;
             cell1 = rows[index].getElementsByTagName("TD")[1];var ItemName= cell1.innerHTML;
             txtName.val(ItemName);
@@ -111,10 +107,6 @@
             if(tblItems==null)
             tblItems = document.getElementById("tblItems");
             var rows = tblItems.getElementsByTagName("TR");
-            if(rows.length>(20))
-            {
-            index=index+1;
-            }
             cell = rows[index].getElementsByTagName("TD")[0];
             ItemId= cell.innerHTML;
             var deleteitems=confirm("Are you sure to delete this item?");
