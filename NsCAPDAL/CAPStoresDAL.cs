@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Npgsql;
 
 namespace NsCAPDAL
 {
@@ -38,15 +37,8 @@ namespace NsCAPDAL
         /// <summary>Returns the deleted item's id, or a message when the item is in use.</summary>
         public string DeleteHardwareItem(int HardwareId)
         {
-            try
-            {
-                Db.Exec("delete from hardwareitems where hardwareid=@p0", HardwareId);
-                return HardwareId.ToString();
-            }
-            catch (PostgresException ex) when (ex.SqlState == "23503")
-            {
-                return "Item is in use and cannot be deleted";
-            }
+            return Db.Delete("delete from hardwareitems where hardwareid=@p0", HardwareId, HardwareId.ToString(),
+                             "Item is in use and cannot be deleted");
         }
         #endregion
 
@@ -73,15 +65,8 @@ namespace NsCAPDAL
 
         public string DeleteSupplier(int SupplierId)
         {
-            try
-            {
-                Db.Exec("delete from suppliers where supplierid=@p0", SupplierId);
-                return "Success";
-            }
-            catch (PostgresException ex) when (ex.SqlState == "23503")
-            {
-                return "Supplier has purchase orders and cannot be deleted";
-            }
+            return Db.Delete("delete from suppliers where supplierid=@p0", SupplierId, "Success",
+                             "Supplier has purchase orders and cannot be deleted");
         }
         #endregion
 
@@ -297,15 +282,8 @@ namespace NsCAPDAL
 
         public string DeleteDefectiveComponent(int SerialId)
         {
-            try
-            {
-                Db.Exec("delete from defectivecomponents where serialno=@p0", SerialId);
-                return "Success";
-            }
-            catch (PostgresException ex) when (ex.SqlState == "23503")
-            {
-                return "The defect has a repair recorded and cannot be deleted";
-            }
+            return Db.Delete("delete from defectivecomponents where serialno=@p0", SerialId, "Success",
+                             "The defect has a repair recorded and cannot be deleted");
         }
 
         public DataTable GetComponentProblemAndAction(int SerialId)

@@ -49,6 +49,20 @@ namespace NsCAPDAL
                 return Command(con, sql, args).ExecuteNonQuery();
         }
 
+        /// <summary>Runs a delete of one id: returns done, or inUse when another row still refers to it.</summary>
+        internal static string Delete(string sql, object id, string done, string inUse)
+        {
+            try
+            {
+                Exec(sql, id);
+                return done;
+            }
+            catch (PostgresException ex) when (ex.SqlState == "23503")
+            {
+                return inUse;
+            }
+        }
+
         /// <summary>Runs work in one transaction: committed when it returns, rolled back when it throws.</summary>
         internal static string InTransaction(Func<NpgsqlConnection, string> work)
         {
