@@ -40,11 +40,18 @@ public class IndentTests
     public void FillItemsListsTheItemsOfTheType()
     {
         int hardware = Db.Item("H"), software = Db.Item("S");
+        Db.Rename(hardware, "Cable <2m>");
+        Db.Rename(software, "Cable <2m>");
         var site = new Site(Db.Department());
         site.Open("HardwareIndent.aspx");
         string items = site.Text("FillItems", "H");
         Assert.Contains("<table id='tblHItems' width='100%'>", items);
         Assert.Contains("<td style='display:none'>" + hardware + "</td>", items);
         Assert.DoesNotContain("<td style='display:none'>" + software + "</td>", items);
+        foreach (string list in new[] { items, site.Text("FillItems", "S"), site.Text("GetHardwareItems", true) })
+        {
+            Assert.Contains("<td>Cable &lt;2m&gt;</td>", list);
+            Assert.DoesNotContain("<2m>", list);
+        }
     }
 }

@@ -21,6 +21,7 @@ public class InstallationTests
         int dept = Db.Department("E. Staff");
         var site = new Site(dept);
         var (indent, item1, item2) = IndentTests.Raise(site);
+        Db.Rename(item1, "Cable <2m>");
         site.Open("HardwareIssue.aspx");
         site.Text("ItemsIssue", indent, item1 + "|" + item2 + "|", "2|3|", "||");
         site.Open("HardwareSerialNumbers.aspx");
@@ -29,6 +30,7 @@ public class InstallationTests
         Assert.Equal(5, units.Split("OnCheckBoxClick(").Length - 1);
         Assert.Contains("<td>Student</td>", units);
         Assert.Contains("<td>E. Staff</td>", units);
+        Assert.Contains("<td>Cable &lt;2m&gt;</td>", units);
 
         string a = Site.Unique("SN"), b = Site.Unique("SN");
         Assert.Equal("Success", site.Text("GenerateItemCodes", indent, item1 + "|" + item1 + "|", "1800|1801|", "14/12/2026|15/12/2026|",

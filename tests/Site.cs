@@ -68,6 +68,8 @@ public static class Db
     public static int Item(string type = "H") =>
         (int)Scalar("insert into hardwareitems(name, producttype) values(@p0, @p1) returning hardwareid", Site.Unique("Item"), type);
 
+    public static void Rename(int item, string name) => Scalar("update hardwareitems set name=@p1 where hardwareid=@p0", item, name);
+
     public static int Supplier() =>
         (int)Scalar("insert into suppliers(suppliername, module) values(@p0, 'C') returning supplierid", Site.Unique("Supplier"));
 

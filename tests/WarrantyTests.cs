@@ -30,11 +30,12 @@ public class WarrantyTests
     [Fact]
     public void AmcPutsOutOfWarrantyComponentsBackInWarranty()
     {
-        string a = Site.Unique("SN"), b = Site.Unique("SN");
-        InstallationTests.Install("01/01/2020", a, b);
+        string a = Site.Unique("SN"), b = Site.Unique("SN"), c = Site.Unique("SN'");
+        InstallationTests.Install("01/01/2020", a, b, c);
         var site = new Site(Db.Department());
         string amc = site.Open("AMC.aspx");
         Assert.Contains("<input type='checkbox' id='chk" + a + "'/>", amc);
+        Assert.Contains("<input type='checkbox' id='chk" + c.Replace("'", "&#39;") + "'/>", amc);
         Assert.Equal("Success", site.Text("SaveAMCDetails", "Wipro", "044-1", "31/03/2099", a + "|" + b + "|"));
         string warranty = site.Open("warrantyitems.aspx?type=I");
         Assert.Contains("<tr><td>" + a + "</td><td>Wipro</td><td>044-1</td><td>31-03-2099</td></tr>", warranty);

@@ -40,7 +40,7 @@ public partial class Systems_amc : System.Web.UI.Page
                             string ItemCode = drSerials[j]["ItemCode"].ToString();
                             if (j == 0)
                             {
-                                sbHtml.Append("<tr><td><input type='checkbox' id='chk" + ItemCode + "'/>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ItemCode) + "</td>"
+                                sbHtml.Append("<tr><td><input type='checkbox' id='chk" + HttpUtility.HtmlEncode(ItemCode) + "'/>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ItemCode) + "</td>"
                                                 + "<td rowspan='4'>");
                                 sbHtml.Append("<table><tr><td>Service Provider</td>"
                                                 + "<td><input type='text' id='txtSPName" + HardwareId.ToString() + "'/></td></tr>"
@@ -52,7 +52,7 @@ public partial class Systems_amc : System.Web.UI.Page
                             }
                             else
                             {
-                                sbHtml.Append("<tr><td><input type='checkbox' id='chk" + ItemCode + "'/>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ItemCode) + "</td></tr>");
+                                sbHtml.Append("<tr><td><input type='checkbox' id='chk" + HttpUtility.HtmlEncode(ItemCode) + "'/>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(ItemCode) + "</td></tr>");
                             }
                         }
                         sbHtml.Append("</table></td></tr>");

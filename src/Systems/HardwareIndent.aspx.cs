@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using NsCAPDAL;
 using Ajax;
 
@@ -41,7 +42,7 @@ public partial class HardwareIndent : System.Web.UI.Page
             for (int i = 0; i < count; i++)
             {
                 DataRow dr = dt.Rows[i];
-                itmHtml.Append("<tr align='left'><td style='display:none'>"+dr["HardwareId"].ToString()+"</td><td><input type='checkbox' id='chk" + i.ToString() + "' onclick='OnClickCheckBox(this)' " + (AllowNew ? "" : "disabled='disabled'") + "/></td><td>" + dr["Name"].ToString() + "</td>");
+                itmHtml.Append("<tr align='left'><td style='display:none'>"+dr["HardwareId"].ToString()+"</td><td><input type='checkbox' id='chk" + i.ToString() + "' onclick='OnClickCheckBox(this)' " + (AllowNew ? "" : "disabled='disabled'") + "/></td><td>" + HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</td>");
                 itmHtml.Append("<td><input disabled='disabled' type='text' id='txtBrand" + i.ToString() + "' style='width:96%'/></td>");
                 itmHtml.Append("<td align='right'><input disabled='disabled' type='text' id='txtQty" + i.ToString() + "' style='text-align:right' style='width:85%'/></td><td><span id='lnk" + i.ToString() + "' disabled='disabled' onclick='ShowEmployees(this)' class='spanLink'>Select</span></td><td style='display:none'></td>");
                 itmHtml.Append("<td><input type='text' style='width:96%' id='txtRemarks" + i.ToString() + "'></td></tr>");
@@ -111,7 +112,7 @@ public partial class HardwareIndent : System.Web.UI.Page
             for (int i = 0; i < dr.Length; i++)
             {
                 StrItems.Append("<tr><td style='display:none'>" + dr[i]["HardwareId"].ToString() + "</td>");
-                StrItems.Append("<td><input type='checkbox' id='Hchk" + i.ToString() + "' onclick=\"OnClickPOCheckBox(this,'H'," + i.ToString() + ")\"/></td><td>" + dr[i]["Name"].ToString()+"</td>");
+                StrItems.Append("<td><input type='checkbox' id='Hchk" + i.ToString() + "' onclick=\"OnClickPOCheckBox(this,'H'," + i.ToString() + ")\"/></td><td>" + HttpUtility.HtmlEncode(dr[i]["Name"].ToString())+"</td>");
                 StrItems.Append("<td><input type='text' id='Hbrand" + i.ToString() + "' disabled='disabled'/></td>");
                 StrItems.Append("<td><input type='text' id='Hspec" + i.ToString() + "'  disabled='disabled'/></td>");
                 StrItems.Append("<td align='right'><input  id='Hqty" + i.ToString() + "'  type='text' disabled='disabled' style='text-align:right;width:75%'/></td>");
@@ -129,7 +130,7 @@ public partial class HardwareIndent : System.Web.UI.Page
             for (int i = 0; i < dr.Length; i++)
             {
                 StrItems.Append("<tr><td style='display:none'>" + dr[i]["HardwareId"].ToString() + "</td>");
-                StrItems.Append("<td><input type='checkbox'  id='Schk" + i.ToString() + "' onclick=\"OnClickPOCheckBox(this,'S'," + i.ToString() + ")\"/></td><td>" + dr[i]["Name"].ToString() + "</td>");
+                StrItems.Append("<td><input type='checkbox'  id='Schk" + i.ToString() + "' onclick=\"OnClickPOCheckBox(this,'S'," + i.ToString() + ")\"/></td><td>" + HttpUtility.HtmlEncode(dr[i]["Name"].ToString()) + "</td>");
                 StrItems.Append("<td><input id='Sbrand" + i.ToString() + "'  type='text' disabled='disabled'/></td>");
                 StrItems.Append("<td><input type='text' id='Sspec" + i.ToString() + "'  disabled='disabled'/></td>");
                 StrItems.Append("<td align='right'><input type='text' id='Sqty" + i.ToString() + "'  disabled='disabled' style='text-align:right;width:75%'/></td>");

@@ -3,6 +3,7 @@ using Ajax;
 using NsCAPDAL;
 using System.Data;
 using System.Text;
+using System.Web;
 
 public partial class HardwareSerialNumbers : System.Web.UI.Page
 {
@@ -68,9 +69,9 @@ public partial class HardwareSerialNumbers : System.Web.UI.Page
                 {
                     for (int j = 0; j < count1; j++)
                     {
-                        itmHtml.Append("<tr align='left'><td style='display:none'>" + dr["HardwareId"].ToString() + "</td><td><input type='checkbox' id='chk" + i.ToString() + j.ToString() + "' onclick='OnCheckBoxClick(this," + j.ToString() + ")'/></td><td>" + dr["Name"].ToString() + "</td>");
-                        itmHtml.Append("<td>" + dr["Brand"].ToString() + "</td><td><input type='text' id='txtsr" + i.ToString() + j.ToString() + "' disabled='disabled' style='width:90%'/></td>");
-                        itmHtml.Append("<td>" + dr["User"].ToString() + "</td>");
+                        itmHtml.Append("<tr align='left'><td style='display:none'>" + dr["HardwareId"].ToString() + "</td><td><input type='checkbox' id='chk" + i.ToString() + j.ToString() + "' onclick='OnCheckBoxClick(this," + j.ToString() + ")'/></td><td>" + HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</td>");
+                        itmHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["Brand"].ToString()) + "</td><td><input type='text' id='txtsr" + i.ToString() + j.ToString() + "' disabled='disabled' style='width:90%'/></td>");
+                        itmHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["User"].ToString()) + "</td>");
                         itmHtml.Append("<td align='right'><input type='text' id='dtpInstall" + i.ToString() + j.ToString() + "' readonly='readonly' value='" + General.ConvertUTCTimeToIndianTime().ToString("dd/MM/yyyy") + "' style='width:65%'/><a href='javascript:void(0)' onclick=\"OnDatePickerClick(" + i.ToString() + "," + j.ToString() + ",'I')\"><img name='popcal' align='absMiddle' src='../DateTime/calbtn.gif' width='20' height='20' border='0' alt='' id='IMG" + i.ToString() + j.ToString() + "' /></a></td><td><input type='text' id='txtProvider" + i.ToString() + j.ToString() + "' disabled='disabled'/></td>");
                         itmHtml.Append("<td><input type='text' maxlength='15' id='contNo" + i.ToString() + j.ToString() + "' style='width:98%' disabled='disabled'/></td>");
                         itmHtml.Append("<td align='right'><input type='text' id='dtpWarranty" + i.ToString() + j.ToString() + "' readonly='readonly' style='width:65%'/><a href='javascript:void(0)' onclick=\"OnDatePickerClick(" + i.ToString() + "," + j.ToString() + ",'W')\"><img name='popcal' align='absMiddle' src='../DateTime/calbtn.gif' width='20' height='20' border='0' alt='' id='IMG" + i.ToString() + j.ToString() + "' /></a></td></tr>");

@@ -38,8 +38,8 @@ public partial class Systems_systemsreceipts : System.Web.UI.Page
             dt1 = (DateTime)dr["PODate"];
             lHtml = "<span class='MainHead'>Purchase Order Date :<span  id='spnPodate'>" + dt1.ToString("dd-MM-yyyy") + "</span></span><br>";
             podet.Append("<tr><td style='display:none'>" + dr["HardwareId"].ToString() + "</td><td style='width:5%'><input type='checkbox' id='chk" + dr["HardwareId"].ToString() + "' onpropertychange='OnchkClk(this)'  onclick=\"OnClickRowCheckBox('tblPodets',1);OnchkClk(this);\" /></td>");
-            podet.Append("<td >" + dr["Name"].ToString() + "</td><td >" + dr["Brand"].ToString() + "</td>");
-            podet.Append("<td >" + dr["Specifications"].ToString() + "</td><td style='width:10%'>" + dr["OrderQty"].ToString() + "</td>");
+            podet.Append("<td >" + System.Web.HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</td><td >" + System.Web.HttpUtility.HtmlEncode(dr["Brand"].ToString()) + "</td>");
+            podet.Append("<td >" + System.Web.HttpUtility.HtmlEncode(dr["Specifications"].ToString()) + "</td><td style='width:10%'>" + dr["OrderQty"].ToString() + "</td>");
             podet.Append("<td align='right'>"+dr["RecQty"].ToString()+"</td>"); 
             podet.Append("<td style='width:10%'><input type='text' id='txt" + dr["HardwareId"].ToString() + "' value='"+dr["RecQty"].ToString()+"' disabled='disabled' /></td></tr>");
         }
