@@ -20,6 +20,9 @@ public class DefectTests
         Assert.Equal("Success", site.Text("SaveUpdateDefective", id, serial, "flickers", ""));
         Assert.Contains("<td>flickers</td><td>2026-12-10</td>", site.Text("getAllDefectives", true, true));
 
+        var staff = new Site(Db.Department(), "Staff");
+        staff.Open("defectivecomponent.aspx");
+        Assert.Equal("Only the head of the department can delete", staff.Text("delDefective", id));
         Assert.Equal("Success", site.Text("delDefective", id));
         Assert.DoesNotContain("<tr><td>" + serial + "</td>", site.Text("getAllDefectives", true, true));
     }

@@ -37,7 +37,8 @@ public class HardwareItemsTests
         Assert.Contains("isBUHead = true", new Site(dept, "Head").Open("hardwareitems.aspx"));
         var user = new Site(dept, "Staff");
         Assert.Contains("isBUHead = false", user.Open("hardwareitems.aspx"));
-        user.Text("SaveUpdateItem", 0, Site.Unique("cable"), "H");
+        string id = user.Text("SaveUpdateItem", 0, Site.Unique("cable"), "H");
+        Assert.Equal("Only the head of the department can delete", user.Text("DeleteItem", int.Parse(id)));
         string items = user.Text("GetItems", "H", false, false);
         Assert.DoesNotContain("display:block", items);
         Assert.Contains("class='editimage' onclick='OnItemEditClick(1)' style='display:none'", items);

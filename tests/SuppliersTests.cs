@@ -29,6 +29,9 @@ public class SuppliersTests
         Assert.Equal(id, IdOf(grid, Site.Proper(name)));
         Assert.Contains(Site.Proper(name) + "</td><td>Madurai</td><td>Ravi</td><td>98401</td><td style='display:none'>2 Hill Road</td>", grid);
 
+        var staff = new Site(Db.Department(), "Staff");
+        staff.Open("Suppliers.aspx");
+        Assert.Equal("Only the head of the department can delete", staff.Text("DeleteSupplier", id));
         Assert.Equal("Success", site.Text("DeleteSupplier", id));
         Assert.DoesNotContain(Site.Proper(name), site.Text("GetSuppliers", true, true));
     }

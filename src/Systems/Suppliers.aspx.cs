@@ -79,6 +79,8 @@ public partial class SystemsSuppliers :System.Web.UI.Page
     [AjaxMethod]
     public string DeleteSupplier(int SupplierId)
     {
+        if (!Equals(Session["Role"], "Head"))
+            return "Only the head of the department can delete";
         dalSuppliers = new CAPStoresDAL();
         string retResult = dalSuppliers.DeleteSupplier(SupplierId);
         return retResult;

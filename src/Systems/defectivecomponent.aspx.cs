@@ -65,6 +65,8 @@ public partial class Systems_defectivecomponent : System.Web.UI.Page
     [AjaxMethod]
     public string delDefective(int serialID)
     {
+        if (!Equals(Session["Role"], "Head"))
+            return "Only the head of the department can delete";
         objStores = new CAPStoresDAL();
         string retMsg = objStores.DeleteDefectiveComponent(serialID);
         return retMsg;

@@ -69,6 +69,8 @@ public partial class HardWareItems : System.Web.UI.Page
     [AjaxMethod]
     public string DeleteItem(int ItemId)
     {
+        if (!Equals(Session["Role"], "Head"))
+            return "Only the head of the department can delete";
         dalStores = new CAPStoresDAL();
         string retValue = dalStores.DeleteHardwareItem(ItemId);
         return retValue;
