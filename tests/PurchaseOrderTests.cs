@@ -36,6 +36,21 @@ public class PurchaseOrderTests
     }
 
     [Fact]
+    public void HardwareAndSoftwareLinesShareOneGrid()
+    {
+        var site = new Site(Db.Department());
+        int supplier = Db.Supplier(), item = Db.Item("H"), software = Db.Item("S");
+        string number = Site.Unique("PO");
+        site.Open("HardwarePoNew.aspx");
+        Assert.Equal("Success", site.Text("SaveSystemsPO", 0, number, supplier, "14/12/2026", new[] { item + "", software + "" },
+            new[] { "", "" }, new[] { "", "" }, new[] { "1", "1" }, new[] { "1", "1" }, "H"));
+        string grid = site.Text("getPos", "H", supplier, number, true, true).Split('~')[0];
+        Assert.Contains("<input type='text' id='ctlid_1'  value='" + item + "' />", grid);
+        Assert.Equal(1, grid.Split("</table>").Length - 1);
+        Assert.EndsWith("OnFurnitureDeleteClick(2)'>Delete</span></td></tr></table><br/>", grid);
+    }
+
+    [Fact]
     public void OrdersAreTheDepartmentsOwn()
     {
         var (number, supplier, _, _) = Save(new Site(Db.Department()));

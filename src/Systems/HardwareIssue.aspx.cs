@@ -16,6 +16,7 @@ public partial class HardwareIssue :System.Web.UI.Page
     CAPStoresDAL objStores;
     protected void Page_Load(object sender, EventArgs e)
     {
+        Utility.RegisterTypeForAjax(typeof(HardwareIssue));
         if (!IsPostBack)
         {
             objAdmin = new CAPAdminDAL();
@@ -24,7 +25,6 @@ public partial class HardwareIssue :System.Web.UI.Page
             lstDept.DataSource = objAdmin.GetDepartments(0);
             lstDept.DataBind();
             lstDept.Attributes.Add("onclick", "ShowIndents()");
-            Utility.RegisterTypeForAjax(typeof(HardwareIssue));
             HtmlGenericControl Body = (HtmlGenericControl)Master.FindControl("MasterBody");
             Body.Attributes.Add("onload", "IssuesOnLoad()");
         }

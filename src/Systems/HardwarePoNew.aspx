@@ -32,7 +32,7 @@
                     $("#divItems").html(response.value);
                 else
                 {
-                    $("#divPOs").html(response.value + "</table>");
+                    $("#divPOs").html(response.value);
                     $("#divItems").html("<table id='tblHItems' width='100%'><tr class='gvHeaderStyle'><td style='display:none'>Id</td><td style='width:25%'>Item Name</td><td style='width:20%'>Brand</td>"
                         + "<td style='width:20%'>Specifications</td><td style='width:10%' align='right'>Quantity</td><td style='width:10%' align='right'>Unit Rate</td><td>&nbsp;</td></tr></table>"
                         + "<table width='96%'><tr><td align='right' style='width:50%'><input type='button' class='buttonStyle' id='btnSave' value='Save' onclick='OnClickPOSave()' /></td>"

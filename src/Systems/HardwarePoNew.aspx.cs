@@ -112,7 +112,6 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
             {
                 if (dtPoDetails.Rows.Count > 0)
                 {
-                    // This list table is never closed in the returned HTML.
                     strHtml.Append("<table id='tblPosList' width='100%'>");
                     strHtml.Append("<tr class='gvHeaderStyle'>"); 
                     strHtml.Append("<td>PO Number</td><td>PO Date</td>");                     
@@ -127,6 +126,7 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                         strHtml.Append("<td>" + Enc(dr["PoDate"]) + "</td>");
                         strHtml.Append("</tr>");
                     }
+                    strHtml.Append("</table>");
                 }
                 else
                 {
@@ -177,19 +177,16 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                     for (int i = 0; i < drHardware.Length; i++)
                     {
                         strHtml.Append("<tr>");
-                        strHtml.Append("<td style='display:none'><input type='text' id='ctlid_'" + rowCount + "  value='" + Enc(drHardware[i]["HardwareId"]) + "' /></td>");
-                        strHtml.Append("<td align='left'><input type='text' id='ctlname_'" + rowCount + "  value='" + Enc(drHardware[i]["Name"]) + "' style='border:none;' onfocus=\"selectContent(this)\" /></td>");
-                        strHtml.Append("<td align='left'><input type='text' id='ctlbrand_'" + rowCount + "  value='" + Enc(drHardware[i]["Brand"]) + "' onfocus=\"selectContent(this)\" /></td>");
-                        strHtml.Append("<td align='left'><input type='text' id='ctlspec_'" + rowCount + "  value='" + Enc(drHardware[i]["Specifications"]) + "' onfocus=\"selectContent(this)\" /></td>");
-                        strHtml.Append("<td align='right'><input type='text' id='ctlqty_'" + rowCount + "  value='" + Enc(drHardware[i]["Quantity"]) + "' style='width:80%' onclick=\"selectContent(this)\" onkeypress='validate(event);' onblur='validateEmpty(this)' /></td>");
-                        strHtml.Append("<td align='right'><input type='text' id='ctlunit_'" + rowCount + "  value='" + Enc(drHardware[i]["UnitRate"]) + "' style='width:80%' onclick=\"selectContent(this)\" onkeypress='validate(event);' onblur='validateEmpty(this)' /></td>");
+                        strHtml.Append("<td style='display:none'><input type='text' id='ctlid_" + rowCount + "'  value='" + Enc(drHardware[i]["HardwareId"]) + "' /></td>");
+                        strHtml.Append("<td align='left'><input type='text' id='ctlname_" + rowCount + "'  value='" + Enc(drHardware[i]["Name"]) + "' style='border:none;' onfocus=\"selectContent(this)\" /></td>");
+                        strHtml.Append("<td align='left'><input type='text' id='ctlbrand_" + rowCount + "'  value='" + Enc(drHardware[i]["Brand"]) + "' onfocus=\"selectContent(this)\" /></td>");
+                        strHtml.Append("<td align='left'><input type='text' id='ctlspec_" + rowCount + "'  value='" + Enc(drHardware[i]["Specifications"]) + "' onfocus=\"selectContent(this)\" /></td>");
+                        strHtml.Append("<td align='right'><input type='text' id='ctlqty_" + rowCount + "'  value='" + Enc(drHardware[i]["Quantity"]) + "' style='width:80%' onclick=\"selectContent(this)\" onkeypress='validate(event);' onblur='validateEmpty(this)' /></td>");
+                        strHtml.Append("<td align='right'><input type='text' id='ctlunit_" + rowCount + "'  value='" + Enc(drHardware[i]["UnitRate"]) + "' style='width:80%' onclick=\"selectContent(this)\" onkeypress='validate(event);' onblur='validateEmpty(this)' /></td>");
                         strHtml.Append("<td  align='center'>" + (AllowDelete ? "<span class='spanLink' onclick='delRow(" + rowCount.ToString() + ")'>Delete</span>" : "") + "</td>");
                         strHtml.Append("</tr>");
                         rowCount++;
                     }
-                    // The items table is closed only when hardware rows exist. With no hardware
-                    // rows it stays open, and software rows are appended into it.
-                    strHtml.Append("</table><br/>");
                 }
                 drHardware = dtPoDetails.Select("ProductType='S'");
                 if (drHardware.Length > 0)
@@ -206,8 +203,9 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                         strHtml.Append("</tr>");
                         rowCount++;
                     }
-                    strHtml.Append("</table><br/>");
                 }
+                // One items table holds the hardware and the software rows.
+                strHtml.Append("</table><br/>");
                 // The '~' separates the item grid from the button bar so the client can split the
                 // response. Only this edit branch emits it.
                 strHtml.Append("~<table width='96%'><tr>");
