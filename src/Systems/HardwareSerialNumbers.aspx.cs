@@ -64,10 +64,10 @@ public partial class HardwareSerialNumbers : System.Web.UI.Page
                 DataRow dr = dt.Rows[i];
                 int IssuedQty = int.Parse(dr["IssueQty"].ToString());
                 int InstalledQty = int.Parse(dr["InstalledQty"].ToString());
-                int count1 = IssuedQty - InstalledQty;
-                if (count1 > 0)
+                int PendingQty = IssuedQty - InstalledQty;
+                if (PendingQty > 0)
                 {
-                    for (int j = 0; j < count1; j++)
+                    for (int j = 0; j < PendingQty; j++)
                     {
                         itmHtml.Append("<tr align='left'><td style='display:none'>" + dr["HardwareId"].ToString() + "</td><td><input type='checkbox' id='chk" + i.ToString() + j.ToString() + "' onclick='OnCheckBoxClick(this," + j.ToString() + ")'/></td><td>" + HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</td>");
                         itmHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["Brand"].ToString()) + "</td><td><input type='text' id='txtsr" + i.ToString() + j.ToString() + "' disabled='disabled' style='width:90%'/></td>");
@@ -96,7 +96,7 @@ public partial class HardwareSerialNumbers : System.Web.UI.Page
         string[] itemIds = HardwareIds.Split('|');
         string[] warrnties = Warranties.Split('|');
         string[] contNos = contactNos.Split('|');
-        string[] dt = Dates.Split('|');
+        string[] installDates = Dates.Split('|');
         string[] itemcos = serialNos.Split('|');
         string[] brds = brands.Split('|');
         string[] provders = providers.Split('|');
@@ -118,7 +118,7 @@ public partial class HardwareSerialNumbers : System.Web.UI.Page
             dr["Brand"] = brds[j];
             dr["WarrantyExpiresOn"] = General.DateConversion(warrnties[j]);
             dr["ItemCode"] = itemcos[j];
-            dr["InstallationDate"] =General.DateConversion(dt[j]);
+            dr["InstallationDate"] =General.DateConversion(installDates[j]);
             dr["ServiceProvider"] =provders[j];
             dr["ServiceContactNumber"] =contNos[j];
 

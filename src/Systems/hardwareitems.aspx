@@ -5,7 +5,7 @@
     <script language="javascript" type="text/javascript">
         var ddlProductType,txtName,btnSave,spncurrBU;
         var isedit=false,AllowEdit=false,AllowDelete=false;
-        var stype,ddlSelecedtedIndex;
+        var stype,ddlSelectedIndex;
         function OnLoadform()
         {
             ddlProductType=$("#ddlProductType");
@@ -21,7 +21,7 @@
             AllowEdit=isBUHead || isUserVeryHead;
             AllowDelete=AllowEdit;
             stype=ddlProductType.val();
-            ddlSelecedtedIndex=getObject("ddlProductType").selectedIndex;
+            ddlSelectedIndex=getObject("ddlProductType").selectedIndex;
             AjxMthd.GetItems(stype,AllowEdit,AllowDelete,OnItemsCalbck);
         } 
         var tblItems,tblBUHeads;
@@ -30,7 +30,7 @@
         {
             $("#divItems").html(response.value);
             tblItems=null;
-            spncurrBU.html(document.getElementById("ddlProductType").options[ddlSelecedtedIndex].text);
+            spncurrBU.html(document.getElementById("ddlProductType").options[ddlSelectedIndex].text);
         }
         function SaveClk()
         {

@@ -30,13 +30,13 @@ public partial class Systems_systemsreceipts : System.Web.UI.Page
         DataTable dt = storDal.GetPODetailsForReceipts(poId);
         System.Text.StringBuilder podet = new System.Text.StringBuilder("<table cellspacing='1' id='tblPodets' width='100%'><tr class='gvHeaderStyle'><td style='display:none'></td><td><input type='checkbox' onclick=OnClickHeaderCheckBox('tblPodets',1,this) />");
         podet.Append("</td><td style='width:25%'>Name</td><td style='width:15%'>Brand</td><td style='width:25%'>Specifications</td><td style='width:10%'>Order Qty</td><td align='right' style='width:10%'>Rcvd.Qty</td><td style='width:10%'>Receiving.Qty</td></tr>");
-        DateTime dt1;
+        DateTime poDate;
         string lHtml = "";
         for (int i = 0; i < dt.Rows.Count; i++) 
         {
             DataRow dr = dt.Rows[i];
-            dt1 = (DateTime)dr["PODate"];
-            lHtml = "<span class='MainHead'>Purchase Order Date :<span  id='spnPodate'>" + dt1.ToString("dd-MM-yyyy") + "</span></span><br>";
+            poDate = (DateTime)dr["PODate"];
+            lHtml = "<span class='MainHead'>Purchase Order Date :<span  id='spnPodate'>" + poDate.ToString("dd-MM-yyyy") + "</span></span><br>";
             podet.Append("<tr><td style='display:none'>" + dr["HardwareId"].ToString() + "</td><td style='width:5%'><input type='checkbox' id='chk" + dr["HardwareId"].ToString() + "' onpropertychange='OnchkClk(this)'  onclick=\"OnClickRowCheckBox('tblPodets',1);OnchkClk(this);\" /></td>");
             podet.Append("<td >" + System.Web.HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</td><td >" + System.Web.HttpUtility.HtmlEncode(dr["Brand"].ToString()) + "</td>");
             podet.Append("<td >" + System.Web.HttpUtility.HtmlEncode(dr["Specifications"].ToString()) + "</td><td style='width:10%'>" + dr["OrderQty"].ToString() + "</td>");
@@ -52,7 +52,7 @@ public partial class Systems_systemsreceipts : System.Web.UI.Page
     {
         storDal = new CAPStoresDAL();
         string[] sIds = ids.Split('|');
-        string[] sNmaes = names.Split('|');
+        string[] sNames = names.Split('|');
         string[] sBrands = brands.Split('|');
         string[] sSpecifics = specifics.Split('|');
         string[] sQtyReqs = reqQtys.Split('|');
@@ -70,7 +70,7 @@ public partial class Systems_systemsreceipts : System.Web.UI.Page
             DataRow dr = dt.NewRow();
             dr["ItemId"] = int.Parse(sIds[j]);
             dr["Brand"] = sBrands[j];
-            dr["Name"] = sNmaes[j];
+            dr["Name"] = sNames[j];
             dr["Specifications"] = sSpecifics[j];
             dr["OrderQty"] = sQtyReqs[j];
             dr["RecQty"] = sQtyRevs[j];
