@@ -78,15 +78,15 @@ namespace NsCAPDAL
             return Db.InTransaction(con =>
             {
                 if (IndentId == 0)
-                    IndentId = (int)Db.Command(con, "insert into indents(module, departmentid, indentdate) values(@p0, @p1, @p2) returning indentid", new object[] { Module, DepartmentId, Date(IndentDate) }).ExecuteScalar();
+                    IndentId = (int)Db.Command(con, "insert into indents(module, departmentid, indentdate) values(@p0, @p1, @p2) returning indentid", Module, DepartmentId, Date(IndentDate)).ExecuteScalar();
                 else
                 {
-                    Db.Command(con, "update indents set indentdate=@p0 where indentid=@p1", new object[] { Date(IndentDate), IndentId }).ExecuteNonQuery();
-                    Db.Command(con, "delete from indentitems where indentid=@p0", new object[] { IndentId }).ExecuteNonQuery();
+                    Db.Command(con, "update indents set indentdate=@p0 where indentid=@p1", Date(IndentDate), IndentId).ExecuteNonQuery();
+                    Db.Command(con, "delete from indentitems where indentid=@p0", IndentId).ExecuteNonQuery();
                 }
                 foreach (DataRow dr in Items.Rows)
                     Db.Command(con, "insert into indentitems(indentid, hardwareid, brand, quantity, useby, indentremarks) values(@p0, @p1, @p2, @p3, @p4, @p5)",
-                        new object[] { IndentId, Convert.ToInt32(dr["HardwareID"]), dr["Brand"], Convert.ToInt32(dr["Quantity"]), Convert.ToInt32(dr["UseBy"]), dr["IndentRemarks"] }).ExecuteNonQuery();
+                        IndentId, Convert.ToInt32(dr["HardwareID"]), dr["Brand"], Convert.ToInt32(dr["Quantity"]), Convert.ToInt32(dr["UseBy"]), dr["IndentRemarks"]).ExecuteNonQuery();
                 return IndentId.ToString();
             });
         }
@@ -111,7 +111,7 @@ namespace NsCAPDAL
                 for (int i = 0; i < ids.Length; i++)
                     if (ids[i] != "")
                         Db.Command(con, "update indentitems set quantityissued=quantityissued+@p0, issueremarks=@p1 where indentid=@p2 and hardwareid=@p3",
-                            new object[] { int.Parse(qtys[i]), remarks[i], IndentId, int.Parse(ids[i]) }).ExecuteNonQuery();
+                            int.Parse(qtys[i]), remarks[i], IndentId, int.Parse(ids[i])).ExecuteNonQuery();
                 return "Success";
             });
         }

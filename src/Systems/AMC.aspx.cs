@@ -81,7 +81,7 @@ public partial class Systems_amc : System.Web.UI.Page
         for (int i = 0; i < arrSerial.Length - 1; i++)
         {
             DataRow dr = dtSerial.NewRow();
-            dr["SerialNo"] = arrSerial[i].ToString();
+            dr["SerialNo"] = arrSerial[i];
             dtSerial.Rows.Add(dr);
         }
         string strWarrantyDate = General.DateConversion(WarrantyDate);

@@ -32,8 +32,7 @@ public partial class HardwareIndent : System.Web.UI.Page
     {
         StringBuilder itmHtml=new StringBuilder();
         objStores = new CAPStoresDAL();
-        DataTable dt = new DataTable();
-        dt=objStores.GetHardwareItems('H');
+        DataTable dt = objStores.GetHardwareItems('H');
         int count = dt.Rows.Count;
         if (count > 0)
         {

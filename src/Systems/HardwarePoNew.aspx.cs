@@ -86,7 +86,7 @@ public class Systems_HardwarePoNew : System.Web.UI.Page
                 
             objStores = new CAPStoresDAL();
             // productType must not be empty, because Convert.ToChar needs exactly one character.
-            Results = objStores.InsertSystemsPO(Convert.ToInt32(PoId),PONo,Convert.ToInt32(HttpContext.Current.Session["DepartmentId"].ToString()), Convert.ToChar(productType), supplId, General.DateConversion(PODate), PoDetails);
+            Results = objStores.InsertSystemsPO(PoId,PONo,Convert.ToInt32(HttpContext.Current.Session["DepartmentId"].ToString()), Convert.ToChar(productType), supplId, General.DateConversion(PODate), PoDetails);
         }
         else
         {

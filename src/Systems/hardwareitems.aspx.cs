@@ -24,8 +24,7 @@ public partial class HardWareItems : System.Web.UI.Page
     {
         StringBuilder str = new StringBuilder();
         dalStores = new CAPStoresDAL();
-        DataTable dtItems = new DataTable();
-        dtItems = dalStores.GetHardwareItems(char.Parse(SOrH));
+        DataTable dtItems = dalStores.GetHardwareItems(char.Parse(SOrH));
         int rowsCount = dtItems.Rows.Count;
         if (rowsCount > 0)
         {
