@@ -8,13 +8,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using NsCAPDAL;
 using System.Text;
+/// <summary>
+/// Code-behind for the page listing items under warranty (?type=I), out of it (?type=O), and
+/// without a type the installed Systems Items.
+/// </summary>
 public partial class Systems_warrantyitems : System.Web.UI.Page
 {
     #region Object/variable declarations
-    /// <summary>
-    /// Code-behind for the page listing items under warranty (?type=I), out of it (?type=O), and
-    /// without a type the installed Systems Items.
-    /// </summary>
     CAPStoresDAL objStores;
     #endregion
     protected void Page_Load(object sender, EventArgs e)
@@ -23,7 +23,7 @@ public partial class Systems_warrantyitems : System.Web.UI.Page
         {
             if (Request.QueryString["type"] != null)
             {
-                char inOut = char.Parse(Request.QueryString["type"].ToString());
+                char inOut = char.Parse(Request.QueryString["type"]);
                 lblHead.Text = inOut == 'I' ? "In-Warrnty" : "Out-Warranty";
                 CAPStoresDAL storDal = new CAPStoresDAL();
                 DataSet dsItms = storDal.GetWarrantyItems(inOut);
@@ -67,9 +67,7 @@ public partial class Systems_warrantyitems : System.Web.UI.Page
                 // Ajax registration also happens only on first load.
                 Ajax.Utility.RegisterTypeForAjax(typeof(Systems_warrantyitems));
                 objStores = new CAPStoresDAL();
-                DataTable dt = new DataTable();
-                dt = objStores.GetSystemItems();
-                LoadItems(dt);
+                LoadItems(objStores.GetSystemItems());
                 lblHead.Text = "Systems Items";
             }
         }
